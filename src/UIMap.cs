@@ -162,9 +162,8 @@ public class UIMap : UIBase {
     public void InitMap (int ItemNum) {
         FMapComponent = new UIComponentBase[ItemNum];
         SMapComponent = new UIComponentBase[ItemNum];
-        // Integer division drops any remainder, so up to 19 levels beyond a full page are never
-        // shown; under 20 levels gives 0 pages.
-        MAXPAGE = WordConfigManager.Instance().levelInfor.Length / MAPITEM;
+        // Rounded up, so a last page that is not full still shows its levels.
+        MAXPAGE = (WordConfigManager.Instance().levelInfor.Length + MAPITEM - 1) / MAPITEM;
         for (var i = 0; i < ItemNum; i++)
         {
             // Both pages get all their buttons up front, 40 prefab copies in one frame.

@@ -269,6 +269,28 @@ public class GameTests
         Assert.Equal(0, Find("LevelContentS").transform.localPosition.x);
     }
 
+    [Fact]
+    public void TheMapHasAPageForALastPageOfFewerThanTwentyLevels()
+    {
+        Home(level: 25, passed: 24);
+        WordConfig[] levels = WordConfigManager.Instance().levelInfor;
+        WordConfigManager.Instance().levelInfor = levels.Take(25).ToArray();
+        UIManager.DestroyUI("UIMap");
+        try
+        {
+            Run("click Set");
+            Run("click Map");
+            Assert.Equal(0, Find("LevelContentS").transform.localPosition.x);
+            Assert.Equal("SpriteStar+StarShine", Star(25));
+            Assert.False(Shown("Left"));
+        }
+        finally
+        {
+            WordConfigManager.Instance().levelInfor = levels;
+            UIManager.DestroyUI("UIMap");
+        }
+    }
+
     private static string Star(int level)
     {
         Transform content = Find(level > 20 ? "LevelContentS" : "LevelContentF").transform;
