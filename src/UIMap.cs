@@ -18,13 +18,13 @@ public class UIMap : UIBase {
     private bool MoveSign; //关卡拖动标记,防止协成函数运行过程中继续执行拖动带来关卡混乱的问题
     private GameObject Left, Right;
     //当前页数
-    private int CurrentItem = 1;
+    private int CurrentPage = 1;
 
     public override void InitPanel (string TargetUI) {
         ThisPanel = Instantiate (Resources.Load (@"UIPrefab\" + TargetUI, typeof (GameObject))) as GameObject;
         ThisPanel.transform.SetParent (UIManager.Canvas.transform, false);
         Components = ThisPanel.GetComponent<UIAnalysis> ().PanelAnalysis ();
-        // Index 1 holds the odd-page content and index 0 the even one, matching CurrentItem % 2.
+        // Index 1 holds the odd-page content and index 0 the even one, matching CurrentPage % 2.
         LevelContent = new Transform[2];
         LevelContent[1] = Components["LevelContentF"].transform;
         LevelContent[0] = Components["LevelContentS"].transform;
@@ -96,16 +96,16 @@ public class UIMap : UIBase {
     /// Moving left opens the next page; at MAXPAGE it does nothing.
     /// </summary>
     public void MoveLeft () {
-        if (CurrentItem == MAXPAGE) {
+        if (CurrentPage == MAXPAGE) {
             return;
         }
-        CurrentItem += 1;
+        CurrentPage += 1;
         // Set before the tweens start and cleared only when the incoming page arrives, so input
         // waits the full 0.6s.
         MoveSign = true;
         RefreshMap ();
         //页面移动
-        int index = CurrentItem % 2;
+        int index = CurrentPage % 2;
         // The outgoing page slides off to -500 while the incoming one enters from +500.
         LevelContent[index == 1 ? 0 : 1].DOLocalMoveX(-500, 0.6f);
         LevelContent[index].localPosition = new Vector3 (500, 0, 0);
@@ -118,14 +118,14 @@ public class UIMap : UIBase {
     /// Moving right opens the previous page; page 1 is the lower limit.
     /// </summary>
     public void MoveRight () {
-        if (CurrentItem == 1) {
+        if (CurrentPage == 1) {
             return;
         }
-        CurrentItem--;
+        CurrentPage--;
         MoveSign = true;
         RefreshMap ();
         //页面移动
-        int index = CurrentItem % 2;
+        int index = CurrentPage % 2;
         LevelContent[index == 1 ? 0 : 1].DOLocalMoveX(500, 0.6f);
         LevelContent[index].localPosition = new Vector3 (-500, 0, 0);
         LevelContent[index].DOLocalMoveX (0, 0.6f).OnComplete (() => {
@@ -136,23 +136,23 @@ public class UIMap : UIBase {
     //载入对应页面
     private void RefreshMap () {
         // Picks the page object that holds this page number; page 3 uses the odd set.
-        UIComponentBase[] Current = ((CurrentItem % 2) == 0) ? SMapComponent : FMapComponent;
+        UIComponentBase[] Current = ((CurrentPage % 2) == 0) ? SMapComponent : FMapComponent;
         for (var i = 0; i < MAPITEM; i++)
         {
             // Numbers are one-based and continuous: page 2 shows levels 21 to 40.
-            Current[i].RefleshComponent(new object[]{(CurrentItem-1) * MAPITEM + i + 1});
+            Current[i].RefleshComponent(new object[]{(CurrentPage-1) * MAPITEM + i + 1});
         }
         // The arrows are named by slide direction, so Right is hidden on page 1 and Left on the
         // last page.
         Left.SetActive(true);
         Right.SetActive(true);
         //最左页
-        if (CurrentItem == 1)
+        if (CurrentPage == 1)
         {
             Right.SetActive(false);
         }
         //最右页
-        if (CurrentItem == MAXPAGE)
+        if (CurrentPage == MAXPAGE)
         {
             Left.SetActive(false);
         }
@@ -193,11 +193,11 @@ public class UIMap : UIBase {
     private void FixMap()
     {
         // With 45 levels passed this gives page 3, showing levels 41 to 60.
-        CurrentItem = PlayerPrefsManager.Instance().PassedLevel / MAPITEM + 1 ; //获取第一个未通关的关卡作为参考方面
+        CurrentPage = PlayerPrefsManager.Instance().PassedLevel / MAPITEM + 1 ; //获取第一个未通关的关卡作为参考方面
         // Clamped so a player past every level stays on the last page.
-        CurrentItem = CurrentItem > MAXPAGE ? MAXPAGE : CurrentItem; //关卡判定
+        CurrentPage = CurrentPage > MAXPAGE ? MAXPAGE : CurrentPage; //关卡判定
         //页面调整
-        int index = CurrentItem % 2;
+        int index = CurrentPage % 2;
         // The page not shown is parked off-screen at +500, ready to slide in.
         LevelContent[index == 1 ? 0 : 1].localPosition = new Vector3(500,0,0);
         LevelContent[index].localPosition = new Vector3(0,0,0);
