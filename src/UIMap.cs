@@ -177,15 +177,14 @@ public class UIMap : UIBase {
     //载入地图
     private void LoadMap (int Index, int ItemNum) {
         // Builds one pair of buttons every 0.04s until ItemNum, spreading the work over frames.
-        var tempIndex = Index;
-        if (ItemNum > tempIndex) {
-            FMapComponent[tempIndex] = new MapComponent ();
-            FMapComponent[tempIndex].ComponentInit (LevelContent[1]);
-            SMapComponent[tempIndex] = new MapComponent ();
-            SMapComponent[tempIndex].ComponentInit (LevelContent[0]);
+        if (ItemNum > Index) {
+            FMapComponent[Index] = new MapComponent ();
+            FMapComponent[Index].ComponentInit (LevelContent[1]);
+            SMapComponent[Index] = new MapComponent ();
+            SMapComponent[Index].ComponentInit (LevelContent[0]);
 
             DOVirtual.DelayedCall (0.04f, () => {
-                LoadMap (tempIndex + 1, ItemNum);
+                LoadMap (Index + 1, ItemNum);
             });
         }
     }
