@@ -211,18 +211,17 @@ public class UIPlay : UIBase
     {
         //处理数据
         PlayerPrefsManager.Instance().PlayerCoin += 10;
-        // CurrentLevel is the level being played; Level is the highest unlocked one. Progress
-        // moves on only when the top unlocked level is solved, so replaying an older level just
-        // gives coins.
-        int CurrentLevel = ((int)MidDataManager.Instance().GetData("Level"));
-        int Level = PlayerPrefsManager.Instance().CurrentLevel;
-        if (CurrentLevel >= Level)
+        // Progress moves on only when the top unlocked level is solved, so replaying an older
+        // level just gives coins.
+        int PlayedLevel = (int)MidDataManager.Instance().GetData("Level");
+        int UnlockedLevel = PlayerPrefsManager.Instance().CurrentLevel;
+        if (PlayedLevel >= UnlockedLevel)
         {
-            Level++;
+            UnlockedLevel++;
             // The unlocked level is capped at the number of configured levels, e.g. solving level
             // 30 of 30 keeps CurrentLevel at 30, while PassedLevel still becomes 30.
-            PlayerPrefsManager.Instance().CurrentLevel = Level > WordConfigManager.Instance().levelInfor.Length ? WordConfigManager.Instance().levelInfor.Length : Level;
-            PlayerPrefsManager.Instance().PassedLevel = Level - 1;
+            PlayerPrefsManager.Instance().CurrentLevel = UnlockedLevel > WordConfigManager.Instance().levelInfor.Length ? WordConfigManager.Instance().levelInfor.Length : UnlockedLevel;
+            PlayerPrefsManager.Instance().PassedLevel = UnlockedLevel - 1;
         }
         //处理文字的动画效果
         SuccessAnimation();
