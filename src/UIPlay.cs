@@ -68,9 +68,9 @@ public class UIPlay : UIBase
         // levelComponent exists only after InitPanel ran AddUIComponent, so RefleshPanel must
         // never run before InitPanel.
         levelComponent.RefleshComponent();
-        int x = (int)MidDataManager.Instance().GetData("Level");
+        int Level = (int)MidDataManager.Instance().GetData("Level");
         // Every seventh level (7, 14, 21...) plays BGPlayOne; all other levels play BGPlayTwo.
-        MusicManager.Instance().PlayBgMusic((x % 7) == 0 ? "BGPlayOne" : "BGPlayTwo");
+        MusicManager.Instance().PlayBgMusic((Level % 7) == 0 ? "BGPlayOne" : "BGPlayTwo");
         // The board is filled before the interstitial is loaded, so the load never holds up the
         // level.
         PlayControll.Instance().Play();
@@ -247,11 +247,11 @@ public class UIPlay : UIBase
         {
             // The index is copied so each delayed callback bounces its own tile; using i would
             // capture the final loop value.
-            int x = i;
+            int index = i;
             // Tiles bounce in a wave 0.1s apart, e.g. 5 letters start at 0, 0.1 ... 0.4s.
             DOVirtual.DelayedCall(0.1f * i, () =>
             {
-                ((WordComponent)wordResults[x]).WordAnimation();
+                ((WordComponent)wordResults[index]).WordAnimation();
             });
         }
         // The finish waits twice the stagger, e.g. 1.0s for 5 letters, so the last 0.3s bounce

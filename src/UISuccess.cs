@@ -44,11 +44,11 @@ public class UISuccess : UIBase
     /// </summary>
     public override void RefleshPanel()
     {
-        int x = (int)MidDataManager.Instance().GetData("Level");
-        LevelText.text = "LEVEL " + x;
-        // Levels are numbered from 1, so level x is at x - 1; level 0 or one past the config would
-        // be out of range.
-        StringText.text = WordConfigManager.Instance().levelInfor[x - 1].SourceString;
+        int Level = (int)MidDataManager.Instance().GetData("Level");
+        LevelText.text = "LEVEL " + Level;
+        // Levels are numbered from 1, so a level's entry is at Level - 1; level 0 or one past the
+        // config would be out of range.
+        StringText.text = WordConfigManager.Instance().levelInfor[Level - 1].SourceString;
         // CoinEndPosition must already be stored in MidDataManager as a Vector3, or the cast
         // throws.
         CoinFly.Instance().Animation(CoinBG.position, (Vector3)MidDataManager.Instance().GetData("CoinEndPosition"));
@@ -109,10 +109,10 @@ public class UISuccess : UIBase
     {
         if (Go.name == "Play")
         {
-            int x = (int)MidDataManager.Instance().GetData("Level");
+            int Level = (int)MidDataManager.Instance().GetData("Level");
             // After the last configured level, play wraps back to level 1.
-            int j = (x + 1) > WordConfigManager.Instance().levelInfor.Length ? 1 : (x + 1);
-            MidDataManager.Instance().AddData("Level", j);
+            int NextLevel = (Level + 1) > WordConfigManager.Instance().levelInfor.Length ? 1 : (Level + 1);
+            MidDataManager.Instance().AddData("Level", NextLevel);
             // Level is updated before Play, so the board loads the next level.
             PlayControll.Instance().Play();
             UIManager.HideUI("UISuccess");
